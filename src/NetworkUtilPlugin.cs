@@ -55,6 +55,8 @@ namespace Tizen.TV.Service.NetworkUtil
                 // Each call replaces userData, so every chained callback gets the most recent
                 // caller's data.
                 userData = user_Data;
+                // start one online check; its result reaches the callbacks registered above
+                NetworkAPIs.IsOnlineAsync();
             }
             catch (Exception error)
             {
@@ -151,7 +153,8 @@ namespace Tizen.TV.Service.NetworkUtil
             //show connecting toast popup
             ShowConnectingWifiToast();
 
-            //listen for wifi connect state changes
+            //listen for wifi connect state changes, subscribed once however often this is called
+            WiFiManager.ConnectionStateChanged -= OnWifiConnectionChangedCB;
             WiFiManager.ConnectionStateChanged += OnWifiConnectionChangedCB;
             // Always true: the outcome is reported only through the toast.
             return true;
@@ -168,9 +171,8 @@ namespace Tizen.TV.Service.NetworkUtil
                     ShowConnectedWifiToast();
                 }
                 
-                // Only terminal states unsubscribe; intermediate states keep listening. Each
-                // pending ConnectWifi call adds its own subscription, so the connected toast shows
-                // once per pending call.
+                // Only terminal states unsubscribe; intermediate states keep listening. Pending
+                // ConnectWifi calls share one subscription, so the connected toast shows once.
                 if ((e.State == WiFiConnectionState.Failure) || (e.State == WiFiConnectionState.Disconnected) || (e.State == WiFiConnectionState.Connected))
                 {
                     WiFiManager.ConnectionStateChanged -= OnWifiConnectionChangedCB;

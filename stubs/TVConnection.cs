@@ -31,25 +31,17 @@ namespace Tizen.TV.Network.TVConnection
 
     public static class NetworkAPIs
     {
-        private static EventHandler<IsOnlineAsyncStateChangedEventArgs> handlers;
+        public static event EventHandler<IsOnlineAsyncStateChangedEventArgs> IsOnlineAsyncStateEventArgs;
 
-        /** adding a handler starts one online check on another thread; its result goes to every handler */
-        public static event EventHandler<IsOnlineAsyncStateChangedEventArgs> IsOnlineAsyncStateEventArgs
+        /** starts one online check on another thread; its result goes to every handler */
+        public static void IsOnlineAsync()
         {
-            add
+            Task.Run(() =>
             {
-                handlers += value;
-                Task.Run(() =>
-                {
-                    bool bOnline = false;
-                    NetworkProfileAPIs.ConnProfileCheckDefaultGateway(ref bOnline);
-                    handlers?.Invoke(null, new IsOnlineAsyncStateChangedEventArgs { Result = bOnline ? OnlineResult.Online : OnlineResult.Offline });
-                });
-            }
-            remove
-            {
-                handlers -= value;
-            }
+                bool bOnline = false;
+                NetworkProfileAPIs.ConnProfileCheckDefaultGateway(ref bOnline);
+                IsOnlineAsyncStateEventArgs?.Invoke(null, new IsOnlineAsyncStateChangedEventArgs { Result = bOnline ? OnlineResult.Online : OnlineResult.Offline });
+            });
         }
     }
 }
