@@ -73,11 +73,11 @@ namespace Tizen.TV.Service.NetworkUtil
             PluginLogger.I("result : " + e.Result.ToString());
             try
             {
-                JObject userDataJson = new JObject();
-                userDataJson["result"] = e.Result.ToString();
+                JObject resultJson = new JObject();
+                resultJson["result"] = e.Result.ToString();
                 // The handler is never unsubscribed, so registered callbacks fire on every later
                 // result, not only the first. The result arrives as its enum name in "result".
-                pluginCallback?.Invoke(userDataJson, userData);
+                pluginCallback?.Invoke(resultJson, userData);
             }
             catch (Exception error)
             {
